@@ -635,7 +635,7 @@ namespace Server
         {
             if (Ate_api == null)
                 return false;
-            bool ret = Ate_api.Ate_config_garden(garden_type, garden_length, wire_thicknes, true);
+            bool ret = Ate_api.Ate_config_garden(garden_type, garden_length, wire_thicknes, open);
             return ret;
         }
 

@@ -128,6 +128,7 @@ namespace Server.Data_History
                     Get_operation_timeline_mowing_end_reason(row);
                     Get_operation_timeline_serching_base_start_time(row);
                     Get_operation_timeline_near_wire_following_distance(row);
+                    Get_wire_following_end_reason(row);
 
                     History_parameters.Add(History_parameter);
                 }
