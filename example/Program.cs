@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using Server;
 using Server.API;
@@ -17,15 +15,6 @@ using Stubs;
 /// </summary>
 public static class Program
 {
-    private static int Free_port()
-    {
-        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        return port;
-    }
-
     private static void Print_event(ManagerEvent manager_event)
     {
         string text = manager_event switch
@@ -53,7 +42,7 @@ public static class Program
         SqlServerStandIn sql_server = new SqlServerStandIn("127.0.0.1,14330", Path.Combine(Path.GetTempPath(), "server-example-sql"));
         sql_server.Create_database(Path.Combine(folder, "Schema.sql"), Path.Combine(folder, "sample_rows.sql"));
         SqlAPI.Provider_factory = sql_server;
-        ErpStandIn erp_server = new ErpStandIn(Free_port(), Path.Combine(folder, "erp_records.txt"));
+        ErpStandIn erp_server = new ErpStandIn(DeviceStandIn.Free_port(), Path.Combine(folder, "erp_records.txt"));
         erp_server.Start();
         RobotStandIn robot = new RobotStandIn { Eeprom_strings = new[] { "MB-V2", "RS2001000001", "MB77001" }, Robot_configuration = 3 };
         robot.Bit_answers[7] = new RobotStandIn.BitAnswerType { Result = 0, Errors = 0, Warnings = 2, Input_values = new List<short> { 120, 131 }, Output_values = new List<short> { 900, 905 } };

@@ -19,7 +19,7 @@ namespace Server
         /// <summary>Direction of one drive motor.</summary>
         public enum MotorDirection { Stop, Forward, Backward }
 
-        private enum AteCommandType : byte
+        public enum AteCommandType : byte
         {
             Config_garden = 1,
             Drive_motors = 2,
@@ -54,8 +54,6 @@ namespace Server
         /// </summary>
         public bool Open_leds(int bit_map, bool state)
         {
-            if (bit_map < 0 || bit_map > ushort.MaxValue)
-                return false;
             return Send_words((byte)AteCommandType.Leds, (ushort)bit_map, (ushort)(state ? 1 : 0)) != null;
         }
 

@@ -71,8 +71,6 @@ namespace RobotoolsAPI
         public static byte[] Make_packet(byte command, ushort sequence, byte[] data)
         {
             data = data ?? new byte[0];
-            if (Header_length + data.Length + 1 > byte.MaxValue)
-                throw new ArgumentException("Packet data too long", nameof(data));
             byte[] packet = new byte[Header_length + data.Length + 1];
             packet[0] = 0xAA;
             packet[1] = (byte)packet.Length;

@@ -9,7 +9,7 @@ namespace Server
     /// </summary>
     public abstract class RobotAPI : ProtoAPI
     {
-        protected enum RobotCommandType : byte
+        public enum RobotCommandType : byte
         {
             Bit_test = 0x10,
             Eeprom_strings_get = 0x20

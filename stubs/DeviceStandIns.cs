@@ -45,6 +45,16 @@ namespace Stubs
             Listener = null;
         }
 
+        /// <summary>A port on 127.0.0.1 that nothing listens on now.</summary>
+        public static int Free_port()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
         /// <summary>
         /// The reply data for command with the request data, or null to close the connection without answering.
         /// </summary>
@@ -124,12 +134,7 @@ namespace Stubs
             public uint Warnings;
             public List<short> Input_values = new List<short>();
             public List<short> Output_values = new List<short>();
-            /// <summary>When true the answer carries the result word only.</summary>
-            public bool Result_only;
         }
-
-        public const byte Bit_test_command = 0x10;
-        public const byte Eeprom_strings_get_command = 0x20;
 
         /// <summary>Mainboard version name, robot serial number, mainboard serial number.</summary>
         public string[] Eeprom_strings = { "", "", "" };
@@ -143,17 +148,15 @@ namespace Stubs
 
         protected override byte[] Answer(byte command, byte[] data)
         {
-            if (command == Eeprom_strings_get_command)
+            if (command == (byte)RobotAPI.RobotCommandType.Eeprom_strings_get)
             {
                 List<byte> reply = new List<byte>(ProtoAPI.Convert_words_to_bytes(Robot_configuration));
                 reply.AddRange(Encoding.ASCII.GetBytes(string.Join("\0", Eeprom_strings)));
                 return reply.ToArray();
             }
             ushort[] words = Words(data);
-            if (command != Bit_test_command || words.Length != 1 || !Bit_answers.TryGetValue(words[0], out BitAnswerType bit))
+            if (command != (byte)RobotAPI.RobotCommandType.Bit_test || words.Length != 1 || !Bit_answers.TryGetValue(words[0], out BitAnswerType bit))
                 return null;
-            if (bit.Result_only)
-                return ProtoAPI.Convert_words_to_bytes(bit.Result);
             List<ushort> values = new List<ushort>
             {
                 bit.Result, (ushort)(5 + bit.Input_values.Count + bit.Output_values.Count), (ushort)bit.Input_values.Count,
@@ -212,8 +215,6 @@ namespace Stubs
         public ushort Led_bitmap;
         public bool Garden_direction;
 
-        private enum AteCommandType : byte { Config_garden = 1, Drive_motors = 2, Leds = 3, Garden_direction = 4, Get_parameters = 5 }
-
         public AteStandIn(int port = 0) : base(port)
         {
         }
@@ -221,27 +222,27 @@ namespace Stubs
         protected override byte[] Answer(byte command, byte[] data)
         {
             ushort[] words = Words(data);
-            switch ((AteCommandType)command)
+            switch ((AteAPI.AteCommandType)command)
             {
-                case AteCommandType.Config_garden when words.Length == 4:
+                case AteAPI.AteCommandType.Config_garden when words.Length == 4:
                     Garden_type = (AteAPI.GardenType)words[0];
                     Garden_length = (AteAPI.GardenLength)words[1];
                     Wire_thickness = (AteAPI.WireThickness)words[2];
                     Garden_open = words[3] != 0;
                     return ProtoAPI.Convert_words_to_bytes(words);
-                case AteCommandType.Drive_motors when words.Length == 4:
+                case AteAPI.AteCommandType.Drive_motors when words.Length == 4:
                     Left_direction = (AteAPI.MotorDirection)words[0];
                     Right_direction = (AteAPI.MotorDirection)words[1];
                     Left_pwm = (byte)words[2];
                     Right_pwm = (byte)words[3];
                     return ProtoAPI.Convert_words_to_bytes(words);
-                case AteCommandType.Leds when words.Length == 2:
+                case AteAPI.AteCommandType.Leds when words.Length == 2:
                     Led_bitmap = (ushort)(words[1] != 0 ? Led_bitmap | words[0] : Led_bitmap & ~words[0]);
                     return ProtoAPI.Convert_words_to_bytes(Led_bitmap);
-                case AteCommandType.Garden_direction when words.Length == 1:
+                case AteAPI.AteCommandType.Garden_direction when words.Length == 1:
                     Garden_direction = words[0] != 0;
                     return ProtoAPI.Convert_words_to_bytes(words);
-                case AteCommandType.Get_parameters:
+                case AteAPI.AteCommandType.Get_parameters:
                     return ProtoAPI.Convert_words_to_bytes((ushort)Garden_type, (ushort)Garden_length,
                         (ushort)Wire_thickness, (ushort)(Garden_open ? 1 : 0), (ushort)Left_direction,
                         (ushort)Right_direction, Left_pwm, Right_pwm, Led_bitmap, (ushort)(Garden_direction ? 1 : 0));

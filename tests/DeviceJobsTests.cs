@@ -12,14 +12,10 @@ namespace Server.Tests
     /// J14 to J17 with the device stand-ins: the docking station, the test bench, the robot's identity and its BIT test.
     /// </summary>
     [Collection("Stand-ins")]
-    public class DeviceJobsTests : ManagerTestBase
+    public class DeviceJobsTests : StandInsTestBase
     {
-        private readonly StandInsFixture stand_ins;
-
-        public DeviceJobsTests(StandInsFixture stand_ins)
+        public DeviceJobsTests(StandInsFixture stand_ins) : base(stand_ins)
         {
-            this.stand_ins = stand_ins;
-            Properties.Settings.Default.Priority_address = stand_ins.Erp_server.Address;
         }
 
         private long[] Published_values(DeviceType device)
@@ -36,7 +32,7 @@ namespace Server.Tests
             Assert.Equal(new long[] { 3, 1 }, Published_values(DeviceType.Docking_station));
 
             DockingStationAPI docking_station_api = Manager.Docking_station_api;
-            Manager.Docking_station_api = new DockingStationAPI { Host = "127.0.0.1", Port = StandInsFixture.Free_port() };
+            Manager.Docking_station_api = new DockingStationAPI { Host = "127.0.0.1", Port = DeviceStandIn.Free_port() };
             Published.Clear();
             Assert.False(Manager.Get_docking_station_parameters());
             Assert.Empty(Published);
@@ -59,8 +55,8 @@ namespace Server.Tests
         [Fact]
         public void Connecting_the_robot_reads_its_identity_and_the_erp_check_then_uses_its_serial()
         {
-            stand_ins.Robot.Eeprom_strings = new[] { "MB-V2", "RS2001000001", "MB77001" };
-            stand_ins.Robot.Robot_configuration = 3;
+            Stand_ins.Robot.Eeprom_strings = new[] { "MB-V2", "RS2001000001", "MB77001" };
+            Stand_ins.Robot.Robot_configuration = 3;
 
             Assert.True(Manager.Connect_robot());
 
@@ -73,9 +69,9 @@ namespace Server.Tests
         [Fact]
         public void Bit_test_publishes_the_named_parameters_from_sql_from_configuration_3_and_the_plain_result_below()
         {
-            stand_ins.Robot.Eeprom_strings = new[] { "MB-V2", "RS2001000001", "MB77001" };
-            stand_ins.Robot.Robot_configuration = 3;
-            stand_ins.Robot.Bit_answers[7] = new RobotStandIn.BitAnswerType { Result = 1, Errors = 0x20001, Warnings = 4,
+            Stand_ins.Robot.Eeprom_strings = new[] { "MB-V2", "RS2001000001", "MB77001" };
+            Stand_ins.Robot.Robot_configuration = 3;
+            Stand_ins.Robot.Bit_answers[7] = new RobotStandIn.BitAnswerType { Result = 1, Errors = 0x20001, Warnings = 4,
                 Input_values = new List<short> { 120, -130 }, Output_values = new List<short> { 900, 905 } };
             Manager.Connect_robot();
 
@@ -86,7 +82,7 @@ namespace Server.Tests
                 "Left current", "Right current", "Left speed", "Right speed" }, result.Parameter_names);
             Assert.Equal(new[] { "9", "2", "0X20001", "0X4", "120", "-130", "900", "905" }, result.Parameter_values);
 
-            stand_ins.Robot.Robot_configuration = 2;
+            Stand_ins.Robot.Robot_configuration = 2;
             Manager.Connect_robot();
             Assert.True(Manager.Start_bit_test(7));
             result = Last_published<BitTestResultEvent>();

@@ -3,6 +3,7 @@ using Server.Data_History;
 using Server.Data_History.RcData;
 using Server.Data_History.RsData;
 using Server.Events;
+using Stubs;
 using Xunit;
 using static GlobalVariables;
 
@@ -12,14 +13,10 @@ namespace Server.Tests
     /// J12 and J13 with the ERP stand-in: the ERP checks of a robot, and the history of robots the ERP knows or not.
     /// </summary>
     [Collection("Stand-ins")]
-    public class ErpJobsTests : ManagerTestBase
+    public class ErpJobsTests : StandInsTestBase
     {
-        private readonly StandInsFixture stand_ins;
-
-        public ErpJobsTests(StandInsFixture stand_ins)
+        public ErpJobsTests(StandInsFixture stand_ins) : base(stand_ins)
         {
-            this.stand_ins = stand_ins;
-            Properties.Settings.Default.Priority_address = stand_ins.Erp_server.Address;
         }
 
         [Fact]
@@ -27,7 +24,7 @@ namespace Server.Tests
         {
             Assert.True(Manager.Check_priority_connection());
 
-            Properties.Settings.Default.Priority_address = "http://127.0.0.1:" + StandInsFixture.Free_port() + "/robots";
+            Properties.Settings.Default.Priority_address = "http://127.0.0.1:" + DeviceStandIn.Free_port() + "/robots";
             Assert.False(Manager.Check_priority_connection());
             Assert.False(Manager.Check_robot_serial_vs_priority("RS2001000001"));
         }

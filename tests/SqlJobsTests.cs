@@ -6,6 +6,7 @@ using Server.API;
 using Server.Data_History;
 using Server.Events;
 using Server.Localization;
+using Stubs;
 using Xunit;
 using static GlobalVariables;
 
@@ -15,14 +16,10 @@ namespace Server.Tests
     /// The jobs that read or write SQL, from their start, on the SQL Server stand-in.
     /// </summary>
     [Collection("Stand-ins")]
-    public class SqlJobsTests : ManagerTestBase
+    public class SqlJobsTests : StandInsTestBase
     {
-        private readonly StandInsFixture stand_ins;
-
-        public SqlJobsTests(StandInsFixture stand_ins)
+        public SqlJobsTests(StandInsFixture stand_ins) : base(stand_ins)
         {
-            this.stand_ins = stand_ins;
-            Properties.Settings.Default.Priority_address = stand_ins.Erp_server.Address;
         }
 
         private static int Count_translations(string english)
@@ -126,7 +123,7 @@ namespace Server.Tests
         [Fact]
         public void History_of_an_rk_serial_unknown_to_a_down_erp_carries_its_records_only()
         {
-            Properties.Settings.Default.Priority_address = "http://127.0.0.1:" + StandInsFixture.Free_port() + "/robots";
+            Properties.Settings.Default.Priority_address = "http://127.0.0.1:" + DeviceStandIn.Free_port() + "/robots";
 
             Manager.Get_history_data("RK2101000002");
 

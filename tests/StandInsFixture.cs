@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using Server.API;
 using Stubs;
 using Xunit;
@@ -25,7 +23,7 @@ namespace Server.Tests
             Sql_server = new SqlServerStandIn(Sql_data_source, Path.Combine(Path.GetTempPath(), "server-stand-in-" + Guid.NewGuid().ToString("N")));
             Sql_server.Create_database(Path.Combine(AppContext.BaseDirectory, "Schema.sql"), Path.Combine(AppContext.BaseDirectory, "sample_rows.sql"));
             SqlAPI.Provider_factory = Sql_server;
-            Erp_server = new ErpStandIn(Free_port(), Path.Combine(AppContext.BaseDirectory, "erp_records.txt"));
+            Erp_server = new ErpStandIn(DeviceStandIn.Free_port(), Path.Combine(AppContext.BaseDirectory, "erp_records.txt"));
             Erp_server.Start();
             Robot.Start();
             Docking_station.Start();
@@ -42,24 +40,26 @@ namespace Server.Tests
             Manager.Initialize();
         }
 
-        /// <summary>
-        /// A port on this machine that nothing listens on.
-        /// </summary>
-        public static int Free_port()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         public void Dispose()
         {
             Erp_server.Stop();
             Robot.Stop();
             Docking_station.Stop();
             Ate.Stop();
+        }
+    }
+
+    /// <summary>
+    /// A test class on the stand-ins; each starts with the ERP address pointing at the ERP stand-in.
+    /// </summary>
+    public abstract class StandInsTestBase : ManagerTestBase
+    {
+        protected readonly StandInsFixture Stand_ins;
+
+        protected StandInsTestBase(StandInsFixture stand_ins)
+        {
+            Stand_ins = stand_ins;
+            Properties.Settings.Default.Priority_address = stand_ins.Erp_server.Address;
         }
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net.Http;
 
 namespace Server.API
@@ -21,12 +22,7 @@ namespace Server.API
             {
                 string url = Server.Properties.Settings.Default.Priority_address + "?serial=" + Uri.EscapeDataString(robot_serial_number ?? "");
                 string body = Http_client.GetStringAsync(url).GetAwaiter().GetResult();
-                List<string> lines = new List<string>();
-                foreach (string line in body.Split('\n'))
-                    lines.Add(line.TrimEnd('\r'));
-                while (lines.Count > 0 && lines[lines.Count - 1].Length == 0)
-                    lines.RemoveAt(lines.Count - 1);
-                return lines;
+                return body.Split('\n').Select(line => line.TrimEnd('\r')).Where(line => line.Length > 0).ToList();
             }
             catch (Exception e)
             {

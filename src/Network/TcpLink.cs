@@ -33,8 +33,6 @@ namespace Server.Network
 
                     byte[] head = new byte[2];
                     stream.ReadExactly(head, 0, 2);
-                    if (head[1] < 2)
-                        return null;
                     byte[] frame = new byte[head[1]];
                     Array.Copy(head, frame, 2);
                     stream.ReadExactly(frame, 2, frame.Length - 2);
