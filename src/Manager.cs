@@ -538,11 +538,11 @@ namespace Server
                 switch (priority_robot_info[19])
                 {
                     case "Platform=X Model":
-                        robot_type = RobotType.RS_robot;
+                        robot_type = RobotType.RX_robot;
                         break;
 
                     case "Platform=C Model":
-                        robot_type = RobotType.RS_robot;
+                        robot_type = RobotType.RC_robot;
                         break;
 
 
@@ -551,7 +551,7 @@ namespace Server
                         break;
 
                     case "Platform=K Model":
-                        robot_type = RobotType.RS_robot;
+                        robot_type = RobotType.RK_robot;
                         break;
                 }
                 return robot_type;

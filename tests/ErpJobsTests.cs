@@ -44,14 +44,18 @@ namespace Server.Tests
         [Fact]
         public void Robot_type_comes_from_the_platform_line_and_without_a_record_from_the_serial_prefix()
         {
-            Assert.Equal(RobotType.RS_robot, Manager.Check_robot_type_vs_priority("RK2101000002"));
+            Assert.Equal(RobotType.RK_robot, Manager.Check_robot_type_vs_priority("RK2101000002"));
+            Assert.Equal(RobotType.RC_robot, Manager.Check_robot_type_vs_priority("RC1751024068"));
             Assert.Equal(RobotType.RC_robot, Manager.Check_robot_type_vs_priority("RC1801000005"));
             Assert.Equal(RobotType.None, Manager.Check_robot_type_vs_priority("ZZ1801000005"));
         }
 
         [Fact]
-        public void History_uses_the_rs_table_for_a_platform_the_erp_holds_and_the_rc_table_for_an_unknown_rc_serial()
+        public void History_uses_the_table_of_the_platform_the_erp_holds_and_the_rc_table_for_an_unknown_rc_serial()
         {
+            Manager.Get_history_data("RK2101000002");
+            Assert.Equal(new[] { "31", "32" }, Assert.IsType<RkDataHistoryAPI>(Last_published<RobotHistoryEvent>().Data_history).History_parameters.Select(record => record.Operation_id));
+
             Manager.Get_history_data("RS2001000001");
             DataHistoryAPI history = Last_published<RobotHistoryEvent>().Data_history;
             Assert.IsType<RsDataHistoryAPI>(history);

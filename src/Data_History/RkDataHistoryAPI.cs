@@ -133,9 +133,10 @@ namespace Server.Data_History
                     History_parameters.Add(History_parameter);
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
-
+                Manager.Send_notifications("There is a problem with SQL data.");
+                Manager.Catch_exception(e, "Get_history_raw_data", 6545, "Robot operations");
             }
 
             return History_parameters;
@@ -332,8 +333,8 @@ namespace Server.Data_History
 
         /// <summary>
         /// Param 4 holds the end of the base search as minutes since midnight. It is moved onto the
-        /// date of Base Search Start Time, then the start is subtracted. For example, a start of
-        /// 14:20 and Param 4 = 900 (15:00) give "00:40".
+        /// date of Base Search Start Time, or the next day when it is earlier than the start, then
+        /// the start is subtracted. For example, a start of 14:20 and Param 4 = 900 (15:00) give "00:40".
         /// </summary>
         protected override void Get_go_to_base_duration(DataRow row)
         {
@@ -345,6 +346,8 @@ namespace Server.Data_History
                 time = time.AddYears(History_parameter.Go_to_base_start_time_date_time.Year - 1);
                 time = time.AddMonths(History_parameter.Go_to_base_start_time_date_time.Month - 1);
                 time = time.AddDays(History_parameter.Go_to_base_start_time_date_time.Day - 1);
+                if (time < History_parameter.Go_to_base_start_time_date_time)
+                    time = time.AddDays(1);
                 TimeSpan timespan = time - History_parameter.Go_to_base_start_time_date_time;
                 History_parameter.Go_to_base_duration = timespan.ToString(@"hh\:mm");
             }
