@@ -49,11 +49,11 @@ namespace Server.Data_History
             }
 
             Get_history_raw_data(robot_operations);
-            Clac_sort_id(robot_operations);
+            Calc_sort_id(robot_operations);
             return History_parameters;
         }
 
-        private DataTable Clac_sort_id(DataTable data_table)
+        private DataTable Calc_sort_id(DataTable data_table)
         {
             data_table.Columns.Add("SortID");
 
@@ -761,31 +761,31 @@ namespace Server.Data_History
 
         protected override void Get_wire_following_end_reason(DataRow row)
         {
-            string bit = string.Empty;
+            string end_reasons = string.Empty;
 
             if (row["Edge End Reason Binary"] != null)
             {
                 // The characters are read right to left, so the last character is reason 1, the
                 // one before it reason 2, and so on.
-                char[] charArray = row["Edge End Reason Binary"].ToString().ToArray();
+                char[] reason_bits = row["Edge End Reason Binary"].ToString().ToArray();
 
-                for (int index = charArray.Count() - 1; index >= 0; index--) //Goes over the string value in reverse since we need the descripition array in reverse
+                for (int index = reason_bits.Count() - 1; index >= 0; index--) //Goes over the string value in reverse since we need the descripition array in reverse
                 {
-                    if (charArray[index] == '1') //If logic 1
+                    if (reason_bits[index] == '1') //If logic 1
                     {
                         // For example, "0101" gives reasons 1 and 3, joined as "reason1, reason3".
                         // Reasons with an empty text are skipped.
-                        if (Manager.Get_Robot_edge_end_reasons(charArray.Count() - index) != string.Empty)
-                            bit += (Manager.Get_Robot_edge_end_reasons(charArray.Count() - index)) + @", ";
+                        if (Manager.Get_Robot_edge_end_reasons(reason_bits.Count() - index) != string.Empty)
+                            end_reasons += (Manager.Get_Robot_edge_end_reasons(reason_bits.Count() - index)) + @", ";
                     }
                 }
 
                 // Removes the trailing ", " after the last reason. An empty result stays empty.
-                if (bit != string.Empty)
-                    bit = bit.Remove(bit.Length - 2);
+                if (end_reasons != string.Empty)
+                    end_reasons = end_reasons.Remove(end_reasons.Length - 2);
             }
 
-            History_parameter.Wire_following_end_reason = bit;
+            History_parameter.Wire_following_end_reason = end_reasons;
         }
 
         protected override void Get_stop_information_stop_time(DataRow row)
