@@ -97,22 +97,22 @@ namespace Server
             {
                 foreach (DataRow row in data_table.Rows)
                 {
-                    RobotUserMessageType robot_user_Mesasge_row = new RobotUserMessageType();
+                    RobotUserMessageType robot_user_message_row = new RobotUserMessageType();
 
                     // Inser type parm from DB
                     if (row["Message Type"] != DBNull.Value)
-                        robot_user_Mesasge_row.Message_type = (RobotMessageType)row["Message Type"];
+                        robot_user_message_row.Message_type = (RobotMessageType)row["Message Type"];
                     // Insert robot type param from DB
                     if (row["Robot Type"] != DBNull.Value)
-                        robot_user_Mesasge_row.Robot_type = (RobotType)row["Robot Type"];
+                        robot_user_message_row.Robot_type = (RobotType)row["Robot Type"];
                     // Insert message id param from DB
                     if (row["Message Id"] != DBNull.Value)
-                        robot_user_Mesasge_row.Message_id = (int)row["Message Id"];
+                        robot_user_message_row.Message_id = (int)row["Message Id"];
                     // Insert message param from DB
                     if (row["Message"] != DBNull.Value)
-                        robot_user_Mesasge_row.Message = row["Message"].ToString();
+                        robot_user_message_row.Message = row["Message"].ToString();
 
-                    Robot_user_messages.Add(robot_user_Mesasge_row);
+                    Robot_user_messages.Add(robot_user_message_row);
                 }
             }
             catch (Exception e)
