@@ -9,7 +9,7 @@ using static RobotoolsAPI.ProtoAPI;
 namespace Server.Tests
 {
     /// <summary>
-    /// J14 to J17 with the device stand-ins: the docking station, the test bench, the robot's identity and its BIT test.
+    /// With the device stand-ins: the docking station, the test bench, the robot's identity and its BIT test.
     /// </summary>
     [Collection("Stand-ins")]
     public class DeviceJobsTests : StandInsTestBase

@@ -10,7 +10,7 @@ using static GlobalVariables;
 namespace Server.Tests
 {
     /// <summary>
-    /// J12 and J13 with the ERP stand-in: the ERP checks of a robot, and the history of robots the ERP knows or not.
+    /// With the ERP stand-in: the ERP checks of a robot, and the history of robots the ERP knows or not.
     /// </summary>
     [Collection("Stand-ins")]
     public class ErpJobsTests : StandInsTestBase

@@ -9,7 +9,7 @@ using static GlobalVariables;
 namespace Server.Tests
 {
     /// <summary>
-    /// J1, J2, J3, J5, J6 and J8: the reference tables and the cached translations, on tables and settings the tests make.
+    /// The reference tables and the cached translations, on tables and settings the tests make.
     /// </summary>
     public class ReferenceTablesTests : ManagerTestBase
     {

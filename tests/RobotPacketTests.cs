@@ -8,7 +8,7 @@ using static GlobalVariables;
 namespace Server.Tests
 {
     /// <summary>
-    /// J16 and J17: RsAPI's EEPROM identity and BIT decoding, on packets the tests build, through RobotAPI's dispatch.
+    /// RsAPI's EEPROM identity and BIT decoding, on packets the tests build, through RobotAPI's dispatch.
     /// </summary>
     public class RobotPacketTests : ManagerTestBase
     {
